@@ -1,0 +1,240 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class GameplayScript : MonoBehaviour
+{
+		private const float LVLCOMPLETE_DELAY = 2f;
+		private TextMesh hummingMissileCount;
+		public TextMesh totalCoins;
+		public TextMesh totalFuel;
+		
+		private tk2dSprite Background;
+		public GameObject enemyContainer;
+		private int totalEnemies;
+		public bool isLevelComplete;
+		public bool hasLevelFaild;
+		public HUDScript hud;
+		// Use this for initialization
+		void Start ()
+	{
+				// Runs before calculateEnemiesCount, so the HUD count comes from tagged live
+				// enemies, not the container.
+				updateEnemyCount ();
+				Constant.totalEnemyCount = 30;
+				Constant.isGamePaused = false;
+				calculateEnemiesCount ();
+		}
+
+		public void updateEnemyCount ()
+		{
+				int a = 0;
+				foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("enemy")) {
+						if (gameObject.GetComponent<Enemy> () != null && gameObject.GetComponent<Enemy> ().isAlive) {
+								a++;
+								Constant.AliveEnemyCount = a;
+								hud.setZombieCount ();
+						}
+				}
+		}
+		
+		public void onRetryPressed ()
+		{
+				Application.LoadLevel ("ep" + Constant.CURRENT_EPISODE + "lvl" + Constant.CURRENT_LEVEL);
+		}
+
+		public void onTankDestroyed (string objectName)
+		{
+				totalEnemies--;
+				setGameplayData ();
+				if (Constant.totalEnemyCount == 0) {
+						isLevelComplete = true;
+						Invoke ("onLevelComplete", LVLCOMPLETE_DELAY);
+				}
+		}
+	
+		/// <summary>
+		/// Counts only enemies still alive; when none are left the level-complete dialog starts
+		/// once, guarded by isLevelComplete.
+		/// </summary>
+		public void OnEnemyKilled ()
+		{
+				int a = 0;
+				Constant.totalKilledEnemiesCount++;
+				// AliveEnemyCount is updated only while a live enemy is found, so with none alive
+				// it keeps its old value until the block below.
+				foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("enemy")) {
+						if (gameObject.GetComponent<Enemy> () != null && gameObject.GetComponent<Enemy> ().isAlive) {
+								a++;
+								Constant.AliveEnemyCount = a;
+								// AliveEnemyCount is at least 1 inside this branch, so this check
+								// never passes here.
+								if (Constant.AliveEnemyCount == 0) {
+										GameObject.FindGameObjectWithTag ("TutorialHandler").GetComponent<TutorialHandler> ().moveNext (4);
+								}
+								hud.setZombieCount ();
+						}
+				}
+
+				// The isLevelComplete guard stops a second kill in the same frame from opening the
+				// dialog twice.
+				if (a == 0 && !isLevelComplete) {
+						isLevelComplete = true;
+						Constant.AliveEnemyCount = 0;
+						hud.setZombieCount ();
+						StartCoroutine (showLevelCompleteDialog ());
+				}
+				showAchievements ();
+		}
+
+		/// <summary>
+		/// Ranges below 100 are exclusive, so for example 7 kills unlock only the second
+		/// achievement, while 100 or more can unlock up to three at once.
+		/// </summary>
+		private void showAchievements ()
+		{
+				PreferenceManager.setToTalKilledEnemies (Constant.totalKilledEnemiesCount);
+				if (PreferenceManager.totalKilledEnemies () >= 1 && PreferenceManager.totalKilledEnemies () < 5) {
+						AchievementController.UnlockAchievement ("ACHIEVEMENT_ID_1");
+				}
+				if (PreferenceManager.totalKilledEnemies () >= 5 && PreferenceManager.totalKilledEnemies () < 10) {
+						AchievementController.UnlockAchievement ("ACHIEVEMENT_ID_2");
+				}
+				if (PreferenceManager.totalKilledEnemies () >= 10 && PreferenceManager.totalKilledEnemies () < 20) {
+						AchievementController.UnlockAchievement ("ACHIEVEMENT_ID_3");
+				}
+				if (PreferenceManager.totalKilledEnemies () >= 20 && PreferenceManager.totalKilledEnemies () < 50) {
+						AchievementController.UnlockAchievement ("ACHIEVEMENT_ID_4");
+				}
+				if (PreferenceManager.totalKilledEnemies () >= 50 && PreferenceManager.totalKilledEnemies () < 100) {
+						AchievementController.UnlockAchievement ("ACHIEVEMENT_ID_5");
+				}
+				if (PreferenceManager.totalKilledEnemies () >= 100) {
+						AchievementController.UnlockAchievement ("ACHIEVEMENT_ID_6");
+				}
+				if (PreferenceManager.totalKilledEnemies () >= 250) {
+						AchievementController.UnlockAchievement ("ACHIEVEMENT_ID_7");
+				}
+				if (PreferenceManager.totalKilledEnemies () >= 500) {
+						AchievementController.UnlockAchievement ("ACHIEVEMENT_ID_8");
+				}
+		}
+
+		public void showLvelCompletePlusAchievements ()
+		{
+				StartCoroutine (showLevelCompleteDialog ());
+				showAchievements ();
+		}
+
+		/// <summary>
+		/// Waits 0.4 seconds before showing the panel; a failure flagged during that wait
+		/// suppresses it.
+		/// </summary>
+		private IEnumerator showLevelCompleteDialog ()
+		{
+				yield return new WaitForSeconds (0.4f);
+				if (!hasLevelFaild) {		
+						hud.showLevelCompletePanel ();
+				}
+		}
+	
+		public void setGameplayData ()
+		{
+				// Kills are the starting count minus what remains, for example 30 - 26 = 4.
+				Constant.GameplayData.EnemiesKilled = Constant.totalEnemies - totalEnemies;
+				Constant.GameplayData.BulletsLeft = Constant.totalBullets;
+				Constant.GameplayData.Score = Constant.totalScore;
+				getActiveEnemies ();
+		}
+
+		private void LateUpdate ()
+		{
+				// This is reapplied every frame, so any timeScale set elsewhere is overwritten
+				// with 1 or 0.
+				Time.timeScale = (float)((!Constant.isGamePaused) ? 1 : 0);
+		}
+	
+		public int getTotalEnemies ()
+		{
+				return totalEnemies;
+		}
+		/// <summary>
+		/// Counts only direct children of enemyContainer, whether active or not.
+		/// </summary>
+		private void calculateEnemiesCount ()
+		{
+				foreach (Transform transform in enemyContainer.transform) {
+						totalEnemies++;
+				}
+				Constant.totalEnemies = totalEnemies;
+		}
+
+		private void OnDestroy ()
+		{
+		}
+
+		public void reduceTotalEnemies (int count)
+		{
+				totalEnemies -= count;
+		}
+
+		public void getActiveEnemies ()
+		{
+				// Cleared first so the list holds only names active right now.
+				Constant.GameplayData.EnemiesRemainingName.Clear ();
+				foreach (Transform transform in enemyContainer.transform) {
+						if (transform.gameObject.activeSelf) {
+								Constant.GameplayData.EnemiesRemainingName.Add (transform.gameObject.name);
+						}
+				}
+		}
+
+		/// <summary>
+		/// Enemies are matched by name, so children sharing a name are kept or hidden together.
+		/// </summary>
+		public void deactivateEnemies ()
+		{
+				foreach (Transform transform in enemyContainer.transform) {
+						if (!Constant.GameplayData.EnemiesRemainingName.Contains (transform.gameObject.name)) {
+								transform.gameObject.SetActive (false);
+						}
+				}
+				// Clearing here means a second call without a fresh list hides every enemy.
+				Constant.GameplayData.EnemiesRemainingName.Clear ();
+		}
+
+		public void changeGraphics ()
+		{
+				GameObject[] blockWalls = GameObject.FindGameObjectsWithTag ("ConcreteWall");
+				GameObject[] flybyblockWalls = GameObject.FindGameObjectsWithTag ("ReflectingWall");
+				GameObject[] woodPieces = GameObject.FindGameObjectsWithTag ("WoodenMovePieces");
+				GameObject[] buttonDoors = GameObject.FindGameObjectsWithTag ("ButtonWallDoor");
+
+				foreach (GameObject gameObject in blockWalls) {
+						tk2dSprite sprite = gameObject.GetComponent<tk2dSprite> ();
+						if (sprite)
+								sprite.spriteId = Constant.ClassSpriteID.getConcreteBlockId ();
+				}
+
+				foreach (GameObject gameObject in flybyblockWalls) {
+						// Objects named StreetLight share the ReflectingWall tag but keep their
+						// own sprite.
+						if (!gameObject.name.Equals ("StreetLight")) {
+								tk2dSprite sprite = gameObject.GetComponent<tk2dSprite> ();
+								if (sprite)
+										sprite.spriteId = Constant.ClassSpriteID.getReflectiveBlockId ();
+						}
+				}
+
+				foreach (GameObject gameObject in buttonDoors) {
+						tk2dSprite sprite = gameObject.GetComponent<tk2dSprite> ();
+						if (sprite)
+								sprite.spriteId = gameObject.name.Contains ("left") ? Constant.ClassSpriteID.getLeftDoorIds () : Constant.ClassSpriteID.getRightDoorIds ();
+				}
+		}
+
+		public void setHummingMissileCount ()
+		{
+				hummingMissileCount.text = "x " + PreferenceManager.getHunterWeaponCount ();
+		}
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class MainSceenObjectRotation : MonoBehaviour 
+{
+	float rotation;
+	float offset=5;
+	public float intensity = 0.5f;
+	void Start () 
+	{
+		
+		rotation = transform.localRotation.z;
+	}
+	
+	/// <summary>
+	/// Sways back and forth around z, reversing direction past ±10 degrees.
+	/// </summary>
+	void Update () 
+	{
+		
+		// With intensity 0.5 the angle changes 2.5 degrees per second, so a swing from -10 to 10
+		// takes 8 seconds.
+		rotation =  rotation + offset * intensity * Time.deltaTime;
+		if( rotation > 10)
+		{
+			offset = -5;
+		}
+		else if(rotation < -10)
+		{
+			offset = 5;
+		}
+		
+		transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.x,
+														   transform.localRotation.y, 
+														   rotation));
+	}
+}
