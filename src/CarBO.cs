@@ -235,10 +235,12 @@ public class CarBO : MonoBehaviour {
 		if(Constant.shouldDoubleScore)
 		{
 			 scoresText.text = (score * 2).ToString() + " (*2)";
+			 Constant.totalScore += score * 2;
 		}
 		else
 		{
 			scoresText.text = score.ToString();
+			Constant.totalScore += score;
 		}
 		
 		yield return new WaitForSeconds(0.1f);

@@ -5,7 +5,7 @@ using UnityEngine;
 public class GameplayScript : MonoBehaviour
 {
 		private const float LVLCOMPLETE_DELAY = 2f;
-		private TextMesh hummingMissileCount;
+		public TextMesh hummingMissileCount;
 		public TextMesh totalCoins;
 		public TextMesh totalFuel;
 		
@@ -23,6 +23,8 @@ public class GameplayScript : MonoBehaviour
 				updateEnemyCount ();
 				Constant.totalEnemyCount = 30;
 				Constant.isGamePaused = false;
+				Constant.isLevelCompletedShown = false;
+				Constant.totalScore = 0;
 				calculateEnemiesCount ();
 		}
 
@@ -49,7 +51,7 @@ public class GameplayScript : MonoBehaviour
 				setGameplayData ();
 				if (Constant.totalEnemyCount == 0) {
 						isLevelComplete = true;
-						Invoke ("onLevelComplete", LVLCOMPLETE_DELAY);
+						Invoke ("showLvelCompletePlusAchievements", LVLCOMPLETE_DELAY);
 				}
 		}
 	

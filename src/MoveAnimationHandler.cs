@@ -232,11 +232,11 @@ public class MoveAnimationHandler : MonoBehaviour
 		// reset.
 		if(movEndGameObj != null && movEndFunction != null && movEndFunction != "")
 		{
+			callBackCount ++;
 			if(callBackCount == gameObjsToMov.Length)
 			{
 				movEndGameObj.SendMessage(movEndFunction);
 			}
-			callBackCount ++;
 		}
 		
 	}
