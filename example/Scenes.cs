@@ -152,6 +152,7 @@ public static class Scenes
 		CarBO carBO = car.AddComponent<CarBO>();
 		car.AddComponent<EnemyBO>();
 		car.AddComponent<BoxCollider2D>();
+		car.AddComponent<Collider>();
 		carBO.speed = 150f;
 		carBO.MaxHealth = 100;
 		carBO.score = score;
