@@ -124,12 +124,12 @@ public class GameplayTests
 		CarBO car = Play.SpawnedCar();
 		tk2dSprite bar = car.healthBar.GetComponent<tk2dSprite>();
 		tk2dSprite body = car.transform.FindChild("car").GetComponent<tk2dSprite>();
-		car.updateHealth(20);
+		car.updateHealth(25);
 		Assert.Equal((Color)new Color32(42, 150, 64, 255), (Color)bar.color);
 		Assert.Equal(car.HitColorShade[1], body.color);
 		Play.Run(0.12f);
 		Assert.Equal(car.HitColorShade[0], body.color);
-		car.updateHealth(10);
+		car.updateHealth(5);
 		Assert.Equal((Color)new Color32(255, 133, 0, 255), (Color)bar.color);
 		car.updateHealth(35);
 		Assert.Equal((Color)new Color32(255, 0, 0, 255), (Color)bar.color);

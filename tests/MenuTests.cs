@@ -24,6 +24,19 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void Done_on_the_tutorial_panel_hides_it_and_lets_the_car_steer_after_Play ()
+	{
+		Play.Start("MainMenu", false);
+		GameObject.Find("TutorialPanel").SendMessage("onDonePressed");
+		Play.Run(0.4f);
+		Assert.Null(GameObject.Find("TutorialPanel"));
+		Press("ButtonPlayPresssed");
+		Input.axes["Horizontal"] = 1f;
+		Play.Run(0.5f);
+		Assert.True(GameObject.Find("PlayerCar").transform.position.x > 5f);
+	}
+
+	[Fact]
 	public void The_fuel_is_filled_on_the_first_start_only_and_the_tutorial_panel_stays_once_played ()
 	{
 		Play.Start("MainMenu");
@@ -145,6 +158,19 @@ public class MenuTests
 		Assert.Contains("signed in", Play.Log(() => Press("OnAchievemtsPressed")));
 		Assert.Contains("Achievements: ACHIEVEMENT_ID_1;", Play.Log(() => Press("OnAchievemtsPressed")));
 		Assert.Contains("best score 80", Play.Log(() => Press("OnLeaderBoardPressed")));
+	}
+
+	[Fact]
+	public void The_menu_road_scrolls_until_stopped ()
+	{
+		Play.Start("MainMenu");
+		var road = Play.Find<ParallexHandler>("MenuRoad");
+		Play.Run(0.5f);
+		float offset = road.renderer.material.GetTextureOffset("_MainTex").y;
+		Assert.InRange(offset, -0.27f, -0.23f);
+		road.stopParallax();
+		Play.Run(0.5f);
+		Assert.Equal(offset, road.renderer.material.GetTextureOffset("_MainTex").y, 3);
 	}
 
 	[Fact]
