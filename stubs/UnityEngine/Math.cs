@@ -32,11 +32,6 @@ namespace UnityEngine
 				return target;
 			return current + toTarget * (maxDistanceDelta / distance);
 		}
-
-		public override string ToString ()
-		{
-			return "(" + x.ToString("0.0") + ", " + y.ToString("0.0") + ", " + z.ToString("0.0") + ")";
-		}
 	}
 
 	public struct Vector2
