@@ -219,9 +219,10 @@ public class GameplayTests
 		Assert.Equal(23, PlayerCar.GetComponent<tk2dSprite>().spriteId);
 		road.stopParallax();
 		Play.Run(3.9f);
-		float offset = road.renderer.material.GetTextureOffset("_MainTex").y;
+		float moving = road.renderer.material.GetTextureOffset("_MainTex").y;
 		Play.Run(0.2f);
-		offset = road.renderer.material.GetTextureOffset("_MainTex").y;
+		float offset = road.renderer.material.GetTextureOffset("_MainTex").y;
+		Assert.NotEqual(moving, offset);
 		Play.Run(1f);
 		Assert.Equal(offset, road.renderer.material.GetTextureOffset("_MainTex").y);
 	}
