@@ -84,7 +84,7 @@ public static class Scenes
 		player.AddComponent<tk2dSprite>();
 
 		TutorialHandler tutorial = Make("TutorialHandler", null, "TutorialHandler").AddComponent<TutorialHandler>();
-		tutorial.stepPanels = new[] { Make("TutorialPanelStep1"), Hidden(Make("TutorialPanelStep4")) };
+		tutorial.stepPanels = new[] { Make("TutorialPanelStep1"), Hidden(Make("TutorialPanelStep2")), Hidden(Make("TutorialPanelStep3")), Hidden(Make("TutorialPanelStep4")) };
 		tutorial.stepPanels[0].AddComponent<ScaleDownAnim>();
 
 		ParallaxHandler road = Make("Road").AddComponent<ParallaxHandler>();
@@ -152,7 +152,6 @@ public static class Scenes
 		CarBO carBO = car.AddComponent<CarBO>();
 		car.AddComponent<EnemyBO>();
 		car.AddComponent<BoxCollider2D>();
-		car.AddComponent<Collider>();
 		carBO.speed = 150f;
 		carBO.MaxHealth = 100;
 		carBO.score = score;

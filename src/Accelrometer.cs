@@ -115,16 +115,16 @@ public class Accelrometer : MonoBehaviour {
 						if((transform.position.x < 192) && (transform.position.x > (-192)))
 						{
 							// Here the slide uses the raw axis value instead of the tilt, so full
-							// input (1) at speed 500 moves 100 units per step.
+							// input (1) at speed 500 moves 100 units per second.
 							if(axisX < 0)
 							{
 								if(newAxisX >= 0f)
 								{
-									transform.Translate(-newAxisX * speed * 0.2f, 0, 0, Space.World);
+									transform.Translate(-newAxisX * speed * 0.2f * Time.deltaTime, 0, 0, Space.World);
 								}
 								else
 								{
-									transform.Translate(newAxisX * speed * 0.2f, 0, 0, Space.World);
+									transform.Translate(newAxisX * speed * 0.2f * Time.deltaTime, 0, 0, Space.World);
 								}
 							}
 							
@@ -132,11 +132,11 @@ public class Accelrometer : MonoBehaviour {
 							{
 								if(newAxisX < 0f)
 								{
-									transform.Translate(-newAxisX * speed * 0.2f, 0, 0, Space.World);
+									transform.Translate(-newAxisX * speed * 0.2f * Time.deltaTime, 0, 0, Space.World);
 								}
 								else
 								{
-									transform.Translate(newAxisX * speed * 0.2f, 0, 0, Space.World);
+									transform.Translate(newAxisX * speed * 0.2f * Time.deltaTime, 0, 0, Space.World);
 								}
 							}
 						}
@@ -248,11 +248,11 @@ public class Accelrometer : MonoBehaviour {
 								{
 									if(newAxisX >= 0f)
 									{
-										transform.Translate(-newAxisX * speed * 0.2f, 0, 0, Space.World);
+										transform.Translate(-newAxisX * speed * 0.2f * Time.deltaTime, 0, 0, Space.World);
 									}
 									else
 									{
-										transform.Translate(newAxisX * speed * 0.2f, 0, 0, Space.World);
+										transform.Translate(newAxisX * speed * 0.2f * Time.deltaTime, 0, 0, Space.World);
 									}
 								}
 								
@@ -260,11 +260,11 @@ public class Accelrometer : MonoBehaviour {
 								{
 									if(newAxisX < 0f)
 									{
-										transform.Translate(-newAxisX * speed * 0.2f, 0, 0, Space.World);
+										transform.Translate(-newAxisX * speed * 0.2f * Time.deltaTime, 0, 0, Space.World);
 									}
 									else
 									{
-										transform.Translate(newAxisX * speed * 0.2f, 0, 0, Space.World);
+										transform.Translate(newAxisX * speed * 0.2f * Time.deltaTime, 0, 0, Space.World);
 									}
 								}
 							}

@@ -91,12 +91,15 @@ public class CarBO : MonoBehaviour {
 		}
 		else
 		{
-			//enemy moving crossing the width, remove from scene
+			//enemy moving crossing the width, remove from scene; a car shot to nothing was counted already
 			if(transform.localPosition.y < 128.2284f)
 			{
 				updateSpawnerList();
-				Constant.totalKilledEnemiesCount++;
-				AchievementController.showAchievements();
+				if(EnemyHealth > 0)
+				{
+					Constant.totalKilledEnemiesCount++;
+					AchievementController.showAchievements();
+				}
 				
 				Destroy(gameObject.GetComponent<iTween>());
 				Destroy(gameObject);
@@ -115,7 +118,7 @@ public class CarBO : MonoBehaviour {
 	
 	
 	#region Collider
-	void OnTriggerEnter (Collider collider)
+	void OnTriggerEnter2D (Collider2D collider)
 	{
 		if(collider.gameObject.tag.Equals("enemy"))
 		{
@@ -262,7 +265,7 @@ public class CarBO : MonoBehaviour {
 		
 		text.GetComponent<TextMesh>().color = colorEnd;
 		
-		Destroy(scoresText);      
+		Destroy(text);      
 		
 		yield return new WaitForSeconds (0.02f);
     }

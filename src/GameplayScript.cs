@@ -69,11 +69,6 @@ public class GameplayScript : MonoBehaviour
 						if (gameObject.GetComponent<Enemy> () != null && gameObject.GetComponent<Enemy> ().isAlive) {
 								a++;
 								Constant.AliveEnemyCount = a;
-								// AliveEnemyCount is at least 1 inside this branch, so this check
-								// never passes here.
-								if (Constant.AliveEnemyCount == 0) {
-										GameObject.FindGameObjectWithTag ("TutorialHandler").GetComponent<TutorialHandler> ().moveNext (4);
-								}
 								hud.setZombieCount ();
 						}
 				}
@@ -83,6 +78,7 @@ public class GameplayScript : MonoBehaviour
 				if (a == 0 && !isLevelComplete) {
 						isLevelComplete = true;
 						Constant.AliveEnemyCount = 0;
+						GameObject.FindGameObjectWithTag ("TutorialHandler").GetComponent<TutorialHandler> ().moveNext (4);
 						hud.setZombieCount ();
 						StartCoroutine (showLevelCompleteDialog ());
 				}

@@ -8,7 +8,11 @@ public class MainSceenObjectRotation : MonoBehaviour
 	void Start () 
 	{
 		
-		rotation = transform.localRotation.z;
+		rotation = transform.localRotation.eulerAngles.z;
+		if(rotation > 180)
+		{
+			rotation -= 360;
+		}
 	}
 	
 	/// <summary>
@@ -29,8 +33,8 @@ public class MainSceenObjectRotation : MonoBehaviour
 			offset = 5;
 		}
 		
-		transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.x,
-														   transform.localRotation.y, 
+		transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.eulerAngles.x,
+														   transform.localRotation.eulerAngles.y, 
 														   rotation));
 	}
 }

@@ -98,11 +98,15 @@ public class ParallaxHandler : MonoBehaviour
 				}
 				
 				yOffset = yOffset + SPEED * Time.deltaTime;
-				// Texture offsets repeat, so subtracting 1 keeps the value small without a visible
-				// jump.
+				// Texture offsets repeat, so subtracting or adding 1 keeps the value small without a
+				// visible jump.
 				if(yOffset > 1)
 				{
 					yOffset = yOffset - 1;
+				}
+				else if(yOffset < -1)
+				{
+					yOffset = yOffset + 1;
 				}
 				// Lerp with t = 1 returns the target, so the needle snaps. E.g. speed 25 gives
 				// 25/50 × -170 = -85 degrees.

@@ -40,10 +40,11 @@ public class GameplayTests
 	public void Past_190_the_car_levels_and_slides_by_the_axis_and_past_192_it_is_pushed_back ()
 	{
 		Play.Start("GamePlay");
-		Input.axes["Horizontal"] = -1f;
+		Input.axes["Horizontal"] = 1f;
 		PlayerCar.position = new Vector3(191f, 200f, 0f);
 		Play.Run(0.02f);
-		Assert.Equal(91f, PlayerCar.position.x, 3);
+		Assert.Equal(193f, PlayerCar.position.x, 3);
+		Input.axes["Horizontal"] = -1f;
 		PlayerCar.position = new Vector3(-195f, 200f, 0f);
 		Play.Run(0.02f);
 		Assert.Equal(-194.4f, PlayerCar.position.x, 3);
@@ -61,6 +62,9 @@ public class GameplayTests
 		Input.acceleration = new Vector3(0.5f, 0f, 0f);
 		Play.Run(0.5f);
 		Assert.True(PlayerCar.position.x > 5f);
+		PlayerCar.position = new Vector3(191f, 200f, 0f);
+		Play.Run(0.02f);
+		Assert.Equal(192f, PlayerCar.position.x, 3);
 	}
 
 	[Fact]
@@ -89,7 +93,7 @@ public class GameplayTests
 		CarBO car = Play.SpawnedCar();
 		var other = ((GameObject)Object.Instantiate(car.gameObject)).GetComponent<CarBO>();
 		float y = other.transform.localPosition.y;
-		car.gameObject.SendMessage("OnTriggerEnter", other.collider);
+		car.gameObject.SendMessage("OnTriggerEnter2D", other.GetComponent<BoxCollider2D>());
 		Play.Run(0.46f);
 		Assert.InRange(other.transform.localPosition.y, y + 20f, y + 30f);
 		car.transform.localPosition = new Vector3(0f, 2000f, 0f);
@@ -115,6 +119,9 @@ public class GameplayTests
 		Assert.Equal(car.score.ToString(), car.scoresText.text);
 		Assert.Equal(car.score, Constant.totalScore);
 		Assert.Empty(Play.Find<EnemySpawnerScriptCSS>("EnemySpawner").enemyLists.SelectMany(list => list));
+		Play.Run(5.3f);
+		Assert.False(car);
+		Assert.Equal(1, Constant.totalKilledEnemiesCount);
 	}
 
 	[Fact]
