@@ -30,11 +30,11 @@ public class GameplayScript : MonoBehaviour
 
 		public void updateEnemyCount ()
 		{
-				int a = 0;
-				foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("enemy")) {
-						if (gameObject.GetComponent<Enemy> () != null && gameObject.GetComponent<Enemy> ().isAlive) {
-								a++;
-								Constant.AliveEnemyCount = a;
+				int aliveCount = 0;
+				foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("enemy")) {
+						if (enemy.GetComponent<Enemy> () != null && enemy.GetComponent<Enemy> ().isAlive) {
+								aliveCount++;
+								Constant.AliveEnemyCount = aliveCount;
 								hud.setZombieCount ();
 						}
 				}
@@ -61,21 +61,21 @@ public class GameplayScript : MonoBehaviour
 		/// </summary>
 		public void OnEnemyKilled ()
 		{
-				int a = 0;
+				int aliveCount = 0;
 				Constant.totalKilledEnemiesCount++;
 				// AliveEnemyCount is updated only while a live enemy is found, so with none alive
 				// it keeps its old value until the block below.
-				foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("enemy")) {
-						if (gameObject.GetComponent<Enemy> () != null && gameObject.GetComponent<Enemy> ().isAlive) {
-								a++;
-								Constant.AliveEnemyCount = a;
+				foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("enemy")) {
+						if (enemy.GetComponent<Enemy> () != null && enemy.GetComponent<Enemy> ().isAlive) {
+								aliveCount++;
+								Constant.AliveEnemyCount = aliveCount;
 								hud.setZombieCount ();
 						}
 				}
 
 				// The isLevelComplete guard stops a second kill in the same frame from opening the
 				// dialog twice.
-				if (a == 0 && !isLevelComplete) {
+				if (aliveCount == 0 && !isLevelComplete) {
 						isLevelComplete = true;
 						Constant.AliveEnemyCount = 0;
 						GameObject.FindGameObjectWithTag ("TutorialHandler").GetComponent<TutorialHandler> ().moveNext (4);
@@ -149,7 +149,7 @@ public class GameplayScript : MonoBehaviour
 		{
 				// This is reapplied every frame, so any timeScale set elsewhere is overwritten
 				// with 1 or 0.
-				Time.timeScale = (float)((!Constant.isGamePaused) ? 1 : 0);
+				Time.timeScale = Constant.isGamePaused ? 0f : 1f;
 		}
 	
 		public int getTotalEnemies ()
@@ -161,7 +161,7 @@ public class GameplayScript : MonoBehaviour
 		/// </summary>
 		private void calculateEnemiesCount ()
 		{
-				foreach (Transform transform in enemyContainer.transform) {
+				foreach (Transform child in enemyContainer.transform) {
 						totalEnemies++;
 				}
 				Constant.totalEnemies = totalEnemies;
@@ -180,9 +180,9 @@ public class GameplayScript : MonoBehaviour
 		{
 				// Cleared first so the list holds only names active right now.
 				Constant.GameplayData.EnemiesRemainingName.Clear ();
-				foreach (Transform transform in enemyContainer.transform) {
-						if (transform.gameObject.activeSelf) {
-								Constant.GameplayData.EnemiesRemainingName.Add (transform.gameObject.name);
+				foreach (Transform child in enemyContainer.transform) {
+						if (child.gameObject.activeSelf) {
+								Constant.GameplayData.EnemiesRemainingName.Add (child.gameObject.name);
 						}
 				}
 		}
@@ -192,9 +192,9 @@ public class GameplayScript : MonoBehaviour
 		/// </summary>
 		public void deactivateEnemies ()
 		{
-				foreach (Transform transform in enemyContainer.transform) {
-						if (!Constant.GameplayData.EnemiesRemainingName.Contains (transform.gameObject.name)) {
-								transform.gameObject.SetActive (false);
+				foreach (Transform child in enemyContainer.transform) {
+						if (!Constant.GameplayData.EnemiesRemainingName.Contains (child.gameObject.name)) {
+								child.gameObject.SetActive (false);
 						}
 				}
 				// Clearing here means a second call without a fresh list hides every enemy.
@@ -204,30 +204,29 @@ public class GameplayScript : MonoBehaviour
 		public void changeGraphics ()
 		{
 				GameObject[] blockWalls = GameObject.FindGameObjectsWithTag ("ConcreteWall");
-				GameObject[] flybyblockWalls = GameObject.FindGameObjectsWithTag ("ReflectingWall");
-				GameObject[] woodPieces = GameObject.FindGameObjectsWithTag ("WoodenMovePieces");
+				GameObject[] reflectingWalls = GameObject.FindGameObjectsWithTag ("ReflectingWall");
 				GameObject[] buttonDoors = GameObject.FindGameObjectsWithTag ("ButtonWallDoor");
 
-				foreach (GameObject gameObject in blockWalls) {
-						tk2dSprite sprite = gameObject.GetComponent<tk2dSprite> ();
+				foreach (GameObject wall in blockWalls) {
+						tk2dSprite sprite = wall.GetComponent<tk2dSprite> ();
 						if (sprite)
 								sprite.spriteId = Constant.ClassSpriteID.getConcreteBlockId ();
 				}
 
-				foreach (GameObject gameObject in flybyblockWalls) {
+				foreach (GameObject wall in reflectingWalls) {
 						// Objects named StreetLight share the ReflectingWall tag but keep their
 						// own sprite.
-						if (!gameObject.name.Equals ("StreetLight")) {
-								tk2dSprite sprite = gameObject.GetComponent<tk2dSprite> ();
+						if (!wall.name.Equals ("StreetLight")) {
+								tk2dSprite sprite = wall.GetComponent<tk2dSprite> ();
 								if (sprite)
 										sprite.spriteId = Constant.ClassSpriteID.getReflectiveBlockId ();
 						}
 				}
 
-				foreach (GameObject gameObject in buttonDoors) {
-						tk2dSprite sprite = gameObject.GetComponent<tk2dSprite> ();
+				foreach (GameObject door in buttonDoors) {
+						tk2dSprite sprite = door.GetComponent<tk2dSprite> ();
 						if (sprite)
-								sprite.spriteId = gameObject.name.Contains ("left") ? Constant.ClassSpriteID.getLeftDoorIds () : Constant.ClassSpriteID.getRightDoorIds ();
+								sprite.spriteId = door.name.Contains ("left") ? Constant.ClassSpriteID.getLeftDoorIds () : Constant.ClassSpriteID.getRightDoorIds ();
 				}
 		}
 
