@@ -111,7 +111,7 @@ public class CarBO : MonoBehaviour {
 			}
 			// Moves toward y = -600 at `speed` units per second. Once shouldIncreaseSpeed is set,
 			// every enemy uses 250.
-			transform.position = Vector3.MoveTowards(transform.position, new Vector3(transform.position.x, -600, transform.position.z), Time.deltaTime * (speed));
+			transform.position = Vector3.MoveTowards(transform.position, new Vector3(transform.position.x, -600, transform.position.z), Time.deltaTime * speed);
 		}
 	}
 	#endregion
@@ -122,20 +122,20 @@ public class CarBO : MonoBehaviour {
 	{
 		if(collider.gameObject.tag.Equals("enemy"))
 		{
-			CarBO scriptObj = collider.gameObject.GetComponent(typeof(CarBO)) as CarBO;
+			CarBO otherCar = collider.gameObject.GetComponent(typeof(CarBO)) as CarBO;
 			
-			if( scriptObj != null)
+			if( otherCar != null)
 			{
 				// When two enemies touch, the other one is pushed up 30 units over 0.45 s to
 				// separate them.
-				StartCoroutine(moveObjectUpWards(scriptObj));
+				StartCoroutine(moveObjectUpWards(otherCar));
 			}
 		}
 	}
 	
-	IEnumerator moveObjectUpWards(CarBO prop)
+	IEnumerator moveObjectUpWards(CarBO car)
 	{
-		iTween.MoveTo(prop.gameObject, iTween.Hash("x", prop.transform.localPosition.x, "y", prop.transform.localPosition.y + 30, "time", 0.45, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.none, "islocal", true));
+		iTween.MoveTo(car.gameObject, iTween.Hash("x", car.transform.localPosition.x, "y", car.transform.localPosition.y + 30, "time", 0.45, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.none, "islocal", true));
 		
 		yield return new WaitForSeconds(0.45f);
 	}
@@ -178,18 +178,15 @@ public class CarBO : MonoBehaviour {
 	{
 		if(health <= 1f && health > 0.70)
 		{
-			Color32 customGreen =  new Color32(42,150,64,255);
-			healthBar.gameObject.GetComponent<tk2dSprite>().color = customGreen;
+			healthBar.gameObject.GetComponent<tk2dSprite>().color = new Color32(42,150,64,255);
 		}
 		else if(health <= 0.70 && health > 0.40)
 		{
-			Color32 customGreen =  new Color32(255,133,0,255);
-			healthBar.gameObject.GetComponent<tk2dSprite>().color = customGreen;
+			healthBar.gameObject.GetComponent<tk2dSprite>().color = new Color32(255,133,0,255);
 		}
 		else if(health <= 0.40)
 		{
-			Color32 customGreen =  new Color32(255,0,0,255);
-			healthBar.gameObject.GetComponent<tk2dSprite>().color = customGreen;
+			healthBar.gameObject.GetComponent<tk2dSprite>().color = new Color32(255,0,0,255);
 		}
 	}
 	
@@ -289,8 +286,6 @@ public class CarBO : MonoBehaviour {
 		listNum = count;
 		
 		EnemyBO enemyScriptsObj = this.GetComponent(typeof(EnemyBO)) as EnemyBO;
-		
-		int healthMultiplier = 1; 
 		
 		// Copies this car's max and current health into the EnemyBO component, and stores the
 		// spawner list index used when removing it.
