@@ -9,8 +9,6 @@ public class Accelrometer : MonoBehaviour {
 	public float rotationSpeed = 50f;	
 	public float speed = 500;
 
-	private bool isValueNegative;
-	
 	public AudioSource audio1;
 	public AudioSource audio2;
 	
@@ -27,14 +25,6 @@ public class Accelrometer : MonoBehaviour {
 			if (SystemInfo.deviceType == DeviceType.Desktop) 
 			{
 				float axisX = Input.GetAxis("Horizontal");
-				float axisY = Input.GetAxis ("Vertical");
-				
-				Vector3 viewVector2 = new Vector3(axisX,0,0);
-				float axisX2 = Mathf.Abs(axisX);
-				
-				float zRotation = transform.eulerAngles.z;
-				
-				isValueNegative = true;
 				
 				if(axisX != 0)
 				{
@@ -165,13 +155,7 @@ public class Accelrometer : MonoBehaviour {
 			}
 			else
 			{
-				Vector3 viewVector2 = new Vector3(Input.acceleration.x, 0, 0);
 				float axisX = Input.acceleration.x;
-				float axisX2 = Mathf.Abs(Input.acceleration.x);
-				
-				float zRotation = transform.eulerAngles.z;
-				
-				isValueNegative = true;
 				
 				// Dead zone: tilts under 0.09 in either direction are ignored so the car does not
 				// drift while the phone is held roughly level.

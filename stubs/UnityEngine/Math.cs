@@ -108,14 +108,6 @@ namespace UnityEngine
 		}
 	}
 
-	public static class Mathf
-	{
-		public static float Abs (float f)
-		{
-			return Math.Abs(f);
-		}
-	}
-
 	public static class Random
 	{
 		private static readonly System.Random generator = new System.Random();
