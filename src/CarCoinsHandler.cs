@@ -4,7 +4,7 @@ public class CarCoinsHandler : MonoBehaviour {
 	
 	public int coinSize = 1;
 	
-	private GameObject[] coinsSize;
+	private GameObject[] coins;
 	private GameObject coinObj;
 	private GameObject player;
 
@@ -20,16 +20,16 @@ public class CarCoinsHandler : MonoBehaviour {
 	/// </summary>
 	public void moveGoldCoins () 
 	{
-			coinsSize = new GameObject[coinSize];
+			coins = new GameObject[coinSize];
 			
 			for (int i = 0; i < coinSize; i++ )
 			{
 				GameObject coin = Instantiate(Resources.Load("Coins")) as GameObject;
 				
 				// Uses transform.parent, so this must be called while still attached to the car.
-				coin.transform.localPosition = new Vector3(transform.parent.localPosition.x, transform.parent.localPosition.y,transform.parent.localPosition.z);
+				coin.transform.localPosition = transform.parent.localPosition;
 				
-				coinsSize[i] = coin;
+				coins[i] = coin;
 			}
 	}
 	

@@ -144,10 +144,10 @@ public class MainMenuScript : MonoBehaviour
 	
 	private void DestroyPrevGameState()
 	{
-		GameObject gs = GameObject.FindGameObjectWithTag("GameState");
+		GameObject gameState = GameObject.FindGameObjectWithTag("GameState");
 		
-		if(gs != null)
-			Destroy(gs);
+		if(gameState != null)
+			Destroy(gameState);
 	}
 	
 	private void onFbFriendsButtonPressed()

@@ -20,7 +20,7 @@ public class MoveAnimationHandler : MonoBehaviour
 	private int callBackCount;
 	private bool isObjectDead;
 	private float screenWidth,screenHeight;
-	private int i = 0;
+	private int wobbleCount = 0;
 	
 	public AnimationType animType = AnimationType.None;
 	public ConsiderX considerX = ConsiderX.No;
@@ -204,15 +204,15 @@ public class MoveAnimationHandler : MonoBehaviour
 		// E.g. totalTime 8 gives timeToMove 6, a 3 s wait here, and 2 s per wobble.
 		yield return new WaitForSeconds(timeToMove - 3);
 		
-		while (i < 3) 
+		while (wobbleCount < 3) 
 		{
-			i++;
+			wobbleCount++;
 			yield return new WaitForSeconds(1f);
 			MoveObjectAnim(totalTime - timeToMove,0.3f);
 			yield return new WaitForSeconds(1f);
 			MoveObjectAnim(totalTime - timeToMove,-0.3f);
 		}
-		if(i >= 3)
+		if(wobbleCount >= 3)
 		{
 				MoveObjectAnim(3f,-0.4f);
 		}
